@@ -6,19 +6,14 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-/// <summary>
-/// Does the host's part: loads a scene, then plays one frame for each line of standard input.
-/// </summary>
+// Does the host's part: loads a scene, then plays a frame for each line of standard input.
 public static class Program
 {
     public static void Main(string[] args)
     {
         Load(args.Length > 0 ? args[0] : "Main1");
         string line;
-        while (!Application.hasQuit && (line = Console.ReadLine()) != null)
-        {
-            Play(line);
-        }
+        while (!Application.hasQuit && (line = Console.ReadLine()) != null) Play(line);
     }
 
     public static void Load(string scene)
@@ -28,21 +23,12 @@ public static class Program
         Engine.Frame(null);
     }
 
-    // One frame: a key's name is held; any other word clicks a button or is touched by the player.
+    // A key's name is held in the frame; any other word clicks a button or is touched by the player.
     public static void Play(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        KeyCode[] held = words.Where(IsKey).Select(w => Enum.Parse<KeyCode>(w)).ToArray();
-        Engine.Frame(() =>
-        {
-            foreach (string word in words.Where(w => !IsKey(w)))
-            {
-                Press(word);
-            }
-        }, held);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToLookup(w => Enum.IsDefined(typeof(KeyCode), w));
+        Engine.Frame(() => words[false].ToList().ForEach(Press), words[true].Select(Enum.Parse<KeyCode>).ToArray());
     }
-
-    static bool IsKey(string word) => Enum.IsDefined(typeof(KeyCode), word);
 
     static void Press(string word)
     {
@@ -57,7 +43,7 @@ public static class Program
         }
         else if (collider != null && collider.enabled)
         {
-            // As physics does, both sides hear of it, each with the other's collider.
+            // As physics does, each side hears of it with the other's collider.
             GameObject player = GameObject.FindGameObjectWithTag("Player");
             target.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
             player.SendMessage("OnTriggerEnter", collider);

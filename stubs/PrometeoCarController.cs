@@ -1,5 +1,4 @@
-// Stand-in for the car controller asset: the scripts only switch it on and off, and here the car
-// does not drive.
+// Stand-in for the car controller asset: switched on and off; the car does not drive.
 using UnityEngine;
 
 public class PrometeoCarController : MonoBehaviour

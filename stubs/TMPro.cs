@@ -13,10 +13,7 @@ namespace TMPro
             set
             {
                 shown = value;
-                if (value != "")
-                {
-                    Engine.Log(name + " shows \"" + value + "\"");
-                }
+                if (value != "") Engine.Log(name + " shows \"" + value + "\"");
             }
         }
     }

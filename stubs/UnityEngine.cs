@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.AI, UnityEngine.UI and
-// UnityEngine.SceneManagement): only the members that the scripts, the example and the tests call.
-// Engine.Frame plays one frame, and what a player would see or hear change is written to standard
-// output. There is no physics, rendering or navigation mesh.
+// Stand-in for the Unity engine, its navigation, UI and scene manager: only what the scripts, the
+// example and the tests call. Engine.Frame plays a frame and logs what a player would see or hear.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,26 +16,14 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-
-        public static Vector3 zero => new Vector3(0, 0, 0);
-
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
-        }
-
+        public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
+        public static Vector3 zero => new();
+        public static float Distance(Vector3 a, Vector3 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
     {
-        // The Euler angles are kept as given.
         public float x, y, z;
 
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { x = x, y = y, z = z };
@@ -47,23 +33,16 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.destroyAt[(GameObject)obj] = Time.time + t;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
-        }
+        public static void Destroy(Object obj, float t) => Engine.After(t, () => Engine.Remove((GameObject)obj));
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Active().SelectMany(o => o.components.OfType<T>()).ToArray();
     }
 
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public bool activeSelf { get; private set; } = true;
+        bool activeSelf = true;
         public Transform transform { get; }
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
 
         // A new object joins the loaded scene.
         public GameObject(string name)
@@ -73,14 +52,11 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelf && (transform.parent?.gameObject.activeInHierarchy ?? true);
 
         public void SetActive(bool value)
         {
-            if (value != activeSelf)
-            {
-                Engine.Log(name + (value ? " shown" : " hidden"));
-            }
+            if (value != activeSelf) Engine.Log(name + (value ? " shown" : " hidden"));
             activeSelf = value;
         }
 
@@ -92,34 +68,14 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
+        public T GetComponentInParent<T>() where T : Component => GetComponent<T>() ?? transform.parent?.gameObject.GetComponentInParent<T>();
+        public T[] GetComponentsInChildren<T>() where T : Component => components.OfType<T>().Concat(transform.children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
 
-        public T GetComponentInParent<T>() where T : Component
-        {
-            return GetComponent<T>() ?? transform.parent?.gameObject.GetComponentInParent<T>();
-        }
+        public void SendMessage(string methodName, object value) => components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Call(methodName, value));
 
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            return components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
-        }
-
-        // Calls the method of that name on every script of this object that has one.
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
-            {
-                script.Call(methodName, value);
-            }
-        }
-
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
-
+        public static GameObject Find(string name) => Engine.Active().FirstOrDefault(o => o.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
-        }
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Active().Where(o => o.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -129,102 +85,59 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
         public bool CompareTag(string tag) => gameObject.tag == tag;
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { public bool enabled = true; }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
 
-        // The coroutine runs at once to its first yield.
-        public void StartCoroutine(IEnumerator routine)
-        {
-            Engine.Resume(routine);
-        }
+        public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
 
-        // Calls the script's own method of that name, private or not, if it has one.
-        internal void Call(string methodName, params object[] args)
-        {
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
-        }
+        // The script's own method of that name, private or not.
+        internal void Call(string methodName, params object[] args) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.Invoke(this, args);
     }
 
-    public class WaitForSeconds
-    {
-        internal readonly float seconds;
+    public record WaitForSeconds(float seconds);
 
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    // Positions are world positions: moving a parent does not move its children.
+    // Positions are world positions: a child does not move with its parent.
     public class Transform : Component, IEnumerable
     {
         public Vector3 position;
         public Quaternion rotation;
         public Transform parent { get; private set; }
-        internal readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new();
 
         public int childCount => children.Count;
 
         public void SetParent(Transform newParent)
         {
-            parent?.children.Remove(this);
             parent = newParent;
             newParent?.children.Add(this);
         }
 
         public Transform GetChild(int index) => children[index];
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+        public IEnumerator GetEnumerator() => children.GetEnumerator();
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-    }
-
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class BoxCollider : Collider
-    {
-    }
-
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class SkinnedMeshRenderer : Renderer
-    {
-    }
+    public class Rigidbody : Component { public Vector3 velocity; }
+    public class Collider : Component { public bool enabled = true; }
+    public class BoxCollider : Collider { }
+    public class Renderer : Component { public bool enabled = true; }
+    public class SkinnedMeshRenderer : Renderer { }
 
     public class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[0];
-
-        public int positionCount
-        {
-            get { return points.Length; }
-            set { Array.Resize(ref points, value); }
-        }
+        public int positionCount;
+        Vector3[] points;
 
         public void SetPositions(Vector3[] positions)
         {
-            Array.Copy(positions, points, points.Length);
-            Engine.Log(name + " draws a line: " + string.Join(" ", points));
+            points = positions;
+            Engine.Log(name + " draws a line: " + string.Join(" ", positions));
         }
 
         public Vector3 GetPosition(int index) => points[index];
@@ -232,22 +145,14 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, float> floats = new();
 
-        // There are no animations here to play.
-        public void Play(int stateNameHash)
-        {
-        }
-
+        public void Play(int stateNameHash) { }
         public void SetFloat(string name, float value) => floats[name] = value;
-
         public float GetFloat(string name) => floats.GetValueOrDefault(name);
     }
 
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    public class AudioClip : Object { public float length; }
 
     public class AudioSource : Behaviour
     {
@@ -256,9 +161,11 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => Engine.held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => Engine.held.Contains(key) && !Engine.heldBefore.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !Engine.held.Contains(key) && Engine.heldBefore.Contains(key);
+        internal static HashSet<KeyCode> held = new(), before = new();
+
+        public static bool GetKey(KeyCode key) => held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !before.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && before.Contains(key);
     }
 
     public static class Time
@@ -270,7 +177,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static readonly System.Random random = new();
 
         public static int Range(int min, int max) => random.Next(min, max);
     }
@@ -295,12 +202,7 @@ namespace UnityEngine
     {
         static int level;
 
-        public static void SetQualityLevel(int index)
-        {
-            level = index;
-            Engine.Log("Quality level " + index);
-        }
-
+        public static void SetQualityLevel(int index) => Engine.Log("Quality level " + (level = index));
         public static int GetQualityLevel() => level;
     }
 
@@ -310,109 +212,68 @@ namespace UnityEngine
 
         public static bool fullScreen
         {
-            get { return full; }
-            set
-            {
-                full = value;
-                Engine.Log("Full screen " + (value ? "on" : "off"));
-            }
+            get => full;
+            set => Engine.Log("Full screen " + ((full = value) ? "on" : "off"));
         }
     }
 
-    // The player loop: the host calls Frame once a frame.
+    // The player loop: the host plays each frame with Frame.
     public static class Engine
     {
-        internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly Dictionary<GameObject, float> destroyAt = new Dictionary<GameObject, float>();
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), heldBefore = new HashSet<KeyCode>();
-        static readonly List<(IEnumerator routine, float at)> routines = new List<(IEnumerator, float)>();
-        static bool loading;
+        internal static readonly List<GameObject> objects = new();
+        static readonly List<(float at, Action then)> waits = new();
 
-        // Plays one frame with these keys held; input runs after the Starts, as physics and UI
-        // events do, and before the Updates.
+        // Input, as UI and physics events, comes after the Starts and before the Updates.
         public static void Frame(Action input, params KeyCode[] keys)
         {
-            heldBefore = held;
-            held = new HashSet<KeyCode>(keys);
-            Time.deltaTime = 0.1f * Time.timeScale;
-            Time.time += Time.deltaTime;
-
-            List<MonoBehaviour> scripts = objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+            Input.before = Input.held;
+            Input.held = new(keys);
+            Time.time += Time.deltaTime = 0.1f * Time.timeScale;
+            List<MonoBehaviour> scripts = Object.FindObjectsOfType<MonoBehaviour>().Where(s => s.enabled).ToList();
             foreach (MonoBehaviour script in scripts.Where(s => !s.started))
             {
                 script.started = true;
                 script.Call("Start");
             }
             input?.Invoke();
-            foreach (MonoBehaviour script in scripts.Where(s => s.enabled && s.gameObject.activeInHierarchy))
-            {
-                script.Call("Update");
-            }
+            scripts.Where(s => s.enabled && s.gameObject.activeInHierarchy).ToList().ForEach(s => s.Call("Update"));
 
-            foreach (NavMeshAgent agent in Object.FindObjectsOfType<NavMeshAgent>())
+            Object.FindObjectsOfType<NavMeshAgent>().ToList().ForEach(a => a.Walk());
+            // Time is a sum of float steps, so a wait of 1.5 s ends in its 15th frame.
+            foreach (var wait in waits.Where(w => Time.time >= w.at - 0.001f).ToList())
             {
-                agent.Walk();
+                waits.Remove(wait);
+                wait.then();
             }
-            foreach (var waiting in routines.Where(r => Due(r.at)).ToList())
-            {
-                routines.Remove(waiting);
-                Resume(waiting.routine);
-            }
-            foreach (GameObject gone in destroyAt.Keys.Where(o => Due(destroyAt[o])).ToList())
-            {
-                destroyAt.Remove(gone);
-                Remove(gone);
-                gone.transform.SetParent(null);
-                Log(gone.name + " destroyed");
-            }
-            if (SceneManager.next != null)
-            {
-                Load();
-            }
+            if (SceneManager.next != null) Load(SceneManager.next);
         }
 
-        internal static void Log(string line)
-        {
-            if (!loading)
-            {
-                Console.WriteLine(line);
-            }
-        }
+        internal static IEnumerable<GameObject> Active() => objects.Where(o => o.activeInHierarchy);
+
+        internal static void Log(string line) => Console.WriteLine(line);
+
+        internal static void After(float seconds, Action then) => waits.Add((Time.time + seconds, then));
 
         internal static void Resume(IEnumerator routine)
         {
-            if (routine.MoveNext())
-            {
-                routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
-            }
+            if (routine.MoveNext()) After((routine.Current as WaitForSeconds)?.seconds ?? 0f, () => Resume(routine));
         }
 
-        // Time is a sum of float steps, so a wait of 1.5 s ends in its 15th frame.
-        static bool Due(float at) => Time.time >= at - 0.001f;
-
-        static void Remove(GameObject gone)
+        internal static void Remove(GameObject gone)
         {
-            objects.Remove(gone);
-            foreach (Transform child in gone.transform)
-            {
-                Remove(child.gameObject);
-            }
+            gone.GetComponentsInChildren<Transform>().ToList().ForEach(t => objects.Remove(t.gameObject));
+            Log(gone.name + " destroyed");
         }
 
-        // Every object goes and the scene's code makes the new ones; Time.timeScale stays.
-        static void Load()
+        // Time.timeScale stays.
+        static void Load(string scene)
         {
-            string scene = SceneManager.next;
             SceneManager.next = null;
             objects.Clear();
-            destroyAt.Clear();
-            routines.Clear();
-            loading = true;
-            SceneManager.scenesInBuild[scene]();
-            loading = false;
-            Application.loadedLevelName = scene;
+            waits.Clear();
             Log(scene + " loaded");
+            SceneManager.scenesInBuild[scene]();
+            Application.loadedLevelName = scene;
         }
     }
 }
@@ -421,42 +282,31 @@ namespace UnityEngine.AI
 {
     public class NavMeshPath
     {
-        public Vector3[] corners = new Vector3[0];
+        public Vector3[] corners;
     }
 
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
         public bool isStopped;
-        public Vector3 destination { get; private set; }
-        public NavMeshPath path = new NavMeshPath();
-        bool hasDestination;
+        public Vector3 destination;
+        public NavMeshPath path;
 
         // With no navigation mesh, the path is the straight line from where the agent stands.
         public bool SetDestination(Vector3 target)
         {
-            if (!hasDestination || !target.Equals(destination))
-            {
-                Engine.Log(name + " walks to " + target);
-            }
-            hasDestination = true;
+            if (path == null || !target.Equals(destination)) Engine.Log(name + " walks to " + target);
             destination = target;
             path = new NavMeshPath { corners = new[] { transform.position, target } };
             return true;
         }
 
-        // Moves speed x deltaTime towards the destination, without going past it.
+        // Once sent, walks speed x deltaTime a frame, and stops at the destination.
         internal void Walk()
         {
-            float left = Vector3.Distance(transform.position, destination);
-            if (!enabled || isStopped || !hasDestination || left == 0)
-            {
-                return;
-            }
-            float step = Math.Min(1f, speed * Time.deltaTime / left);
-            Vector3 from = transform.position;
-            transform.position = new Vector3(from.x + (destination.x - from.x) * step,
-                from.y + (destination.y - from.y) * step, from.z + (destination.z - from.z) * step);
+            Vector3 from = transform.position, to = destination;
+            float step = path == null || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
+            transform.position = new Vector3(from.x + (to.x - from.x) * step, from.y + (to.y - from.y) * step, from.z + (to.z - from.z) * step);
         }
     }
 }
@@ -465,7 +315,7 @@ namespace UnityEngine.UI
 {
     public class Button : Behaviour
     {
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick = new();
 
         public class ButtonClickedEvent
         {
@@ -482,7 +332,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         // The build's list of scenes: each name with the code that makes its objects.
-        public static readonly Dictionary<string, Action> scenesInBuild = new Dictionary<string, Action>();
+        public static readonly Dictionary<string, Action> scenesInBuild = new();
         internal static string next;
 
         // The scene loads at the end of the frame.

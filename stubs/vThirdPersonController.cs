@@ -1,5 +1,4 @@
-// Stand-in for the third-person character controller asset: the scripts only switch it on and off,
-// and here the player does not walk.
+// Stand-in for the third-person controller asset: switched on and off; the player does not walk.
 using UnityEngine;
 
 namespace Invector.vCharacterController
