@@ -23,7 +23,7 @@ public static class Program
         Engine.Frame(null);
     }
 
-    // A key's name is held in the frame; any other word clicks a button or is touched by the player.
+    // A key's name is held in the frame; any other word is pressed.
     public static void Play(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToLookup(w => Enum.IsDefined(typeof(KeyCode), w));

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -49,9 +50,7 @@ public class AgentController : MonoBehaviour
         if (player != null)
         {
             agent.SetDestination(player.transform.position);
-            // The line is drawn once, from the path held right after SetDestination, and is not
-            // refreshed while walking.
-            DrawPath(agent.path); // Draw the path to the player
+            StartCoroutine(DrawPathWhenReady()); // Draw the path to the player
         }
         else
         {
@@ -67,12 +66,19 @@ public class AgentController : MonoBehaviour
             // When several objects share the tag, the rest are ignored.
             GameObject destinationObject = destinationObjects[0]; // Choose the first object with the given tag
             agent.SetDestination(destinationObject.transform.position);
-            DrawPath(agent.path); // Draw the path to the destination with the specified tag
+            StartCoroutine(DrawPathWhenReady()); // Draw the path to the destination with the specified tag
         }
         else
         {
             Debug.LogWarning("No destination object found with tag: " + tag);
         }
+    }
+
+    // SetDestination works the path out over frames, so it is drawn once ready.
+    IEnumerator DrawPathWhenReady()
+    {
+        while (agent.pathPending) yield return null;
+        DrawPath(agent.path);
     }
 
     void DrawPath(NavMeshPath path)

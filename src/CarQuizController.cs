@@ -59,12 +59,10 @@ public class CarQuizController : MonoBehaviour
                 score = score + 10;
                 score_tampil.text = score.ToString();
 
-                // Returns before scheduling another question, so after the win no new boxes
-                // appear.
+                // After the win no other question is scheduled, so no new boxes appear.
                 if (score >= 150)
                 {
                     Congratulations();
-                    return;
                 }
             }
             else
@@ -83,7 +81,7 @@ public class CarQuizController : MonoBehaviour
 
             obj.gameObject.SetActive(false);
 
-            StartCoroutine(LanjutQuestion());
+            if (score < 150) StartCoroutine(LanjutQuestion());
         }
     }
 

@@ -9,7 +9,7 @@ namespace TMPro
 
         public string text
         {
-            get { return shown; }
+            get => shown;
             set
             {
                 shown = value;

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, its navigation, UI and scene manager: only what the scripts, the
-// example and the tests call. Engine.Frame plays a frame and logs what a player would see or hear.
+// Stand-in for the Unity engine, its navigation, UI and scene manager. Engine.Frame plays a frame
+// and logs what a player would see or hear.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -82,7 +82,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public override string name => gameObject.name;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
@@ -210,11 +210,7 @@ namespace UnityEngine
     {
         static bool full = true;
 
-        public static bool fullScreen
-        {
-            get => full;
-            set => Engine.Log("Full screen " + ((full = value) ? "on" : "off"));
-        }
+        public static bool fullScreen { get => full; set => Engine.Log("Full screen " + ((full = value) ? "on" : "off")); }
     }
 
     // The player loop: the host plays each frame with Frame.
@@ -288,16 +284,17 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public bool isStopped;
+        public bool isStopped, pathPending;
         public Vector3 destination;
-        public NavMeshPath path;
+        public NavMeshPath path = new() { corners = new Vector3[0] };
+        bool sent;
 
-        // With no navigation mesh, the path is the straight line from where the agent stands.
+        // The path is the straight line from where the agent stands, worked out after the Updates.
         public bool SetDestination(Vector3 target)
         {
-            if (path == null || !target.Equals(destination)) Engine.Log(name + " walks to " + target);
+            if (!sent || !target.Equals(destination)) Engine.Log(name + " walks to " + target);
             destination = target;
-            path = new NavMeshPath { corners = new[] { transform.position, target } };
+            sent = pathPending = true;
             return true;
         }
 
@@ -305,7 +302,9 @@ namespace UnityEngine.AI
         internal void Walk()
         {
             Vector3 from = transform.position, to = destination;
-            float step = path == null || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
+            if (pathPending) path = new NavMeshPath { corners = new[] { from, to } };
+            pathPending = false;
+            float step = !sent || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
             transform.position = new Vector3(from.x + (to.x - from.x) * step, from.y + (to.y - from.y) * step, from.z + (to.z - from.z) * step);
         }
     }

@@ -166,6 +166,7 @@ public class GameTests
             Frames(15);
             Play(Answers(quiz)[0]);
         }
-        True(Shown("Congratulations") && quiz.congratulationsText.text == "Congratulations!");
+        Play(Answers(quiz)[1]);
+        True(Shown("Congratulations") && quiz.congratulationsText.text == "Congratulations!" && !Shown("GameOver"));
     }
 }
