@@ -26,7 +26,7 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { x = x, y = y, z = z };
+        public static Quaternion Euler(float x, float y, float z) => new() { x = x, y = y, z = z };
     }
 
     public class Object
@@ -286,7 +286,7 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public bool isStopped, pathPending;
         public Vector3 destination;
-        public NavMeshPath path = new() { corners = new Vector3[0] };
+        public NavMeshPath path = new() { corners = [] };
         bool sent;
 
         // The path is the straight line from where the agent stands, worked out after the Updates.
@@ -302,7 +302,7 @@ namespace UnityEngine.AI
         internal void Walk()
         {
             Vector3 from = transform.position, to = destination;
-            if (pathPending) path = new NavMeshPath { corners = new[] { from, to } };
+            if (pathPending) path = new NavMeshPath { corners = [from, to] };
             pathPending = false;
             float step = !sent || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
             transform.position = new Vector3(from.x + (to.x - from.x) * step, from.y + (to.y - from.y) * step, from.z + (to.z - from.z) * step);
