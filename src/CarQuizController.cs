@@ -107,15 +107,15 @@ public class CarQuizController : MonoBehaviour
             x.GetComponent<BoxCollider>().enabled = true;
         }
 
-        var a = new List<int>();
+        var usedBoxes = new List<int>();
         // Puts each answer in a different random box; answers must not outnumber boxes, or this
         // loop never ends.
         for (int c = 0; c < answer.Length;)
         {
             int r = Random.Range(0, box.transform.childCount);
-            if (a.Contains(r)) continue;
+            if (usedBoxes.Contains(r)) continue;
 
-            a.Add(r);
+            usedBoxes.Add(r);
             box.transform.GetChild(r).GetChild(0).GetComponent<TMP_Text>().text = answer[c];
             c++;
         }
