@@ -286,15 +286,14 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public bool isStopped, pathPending;
         public Vector3 destination;
-        public NavMeshPath path = new() { corners = [] };
-        bool sent;
+        public NavMeshPath path;
 
         // The path is the straight line from where the agent stands, worked out after the Updates.
         public bool SetDestination(Vector3 target)
         {
-            if (!sent || !target.Equals(destination)) Engine.Log(name + " walks to " + target);
+            if (path == null || !target.Equals(destination)) Engine.Log(name + " walks to " + target);
             destination = target;
-            sent = pathPending = true;
+            pathPending = true;
             return true;
         }
 
@@ -304,7 +303,7 @@ namespace UnityEngine.AI
             Vector3 from = transform.position, to = destination;
             if (pathPending) path = new NavMeshPath { corners = [from, to] };
             pathPending = false;
-            float step = !sent || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
+            float step = path == null || isStopped ? 0 : Math.Min(1f, speed * Time.deltaTime / Math.Max(Vector3.Distance(from, to), 1e-6f));
             transform.position = new Vector3(from.x + (to.x - from.x) * step, from.y + (to.y - from.y) * step, from.z + (to.z - from.z) * step);
         }
     }
